@@ -1,0 +1,11 @@
+namespace spacechatclient
+{
+    /// <summary>
+    /// Whether a screen is the active one.
+    /// </summary>
+    public enum ScreenState
+    {
+        Active,
+        Deactivated
+    }
+}
