@@ -10,6 +10,7 @@ namespace spacechatclient
     public enum ButtonAction
     {
         button0,
+        none = button0,
         button1
     }
 }

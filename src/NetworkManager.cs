@@ -20,7 +20,7 @@ namespace spacechatclient
 		{
 			//create client
 			jsonreader reader = new jsonreader ();
-			reader.LoadFile (@"base\config.json");
+			reader.LoadFile (@"base/config.json");
 			string url = reader.GetKeyString ("url");
 			// The server address comes from the url key in base\config.json; a missing or badly
 			// formed value fails here.

@@ -21,7 +21,7 @@ namespace spacechatclient
 			Globals.Initialize();
 
 			jsonreader reader = new jsonreader ();
-			reader.LoadFile (@"base\config.json");
+			reader.LoadFile (@"base/config.json");
 
 			//base resolution
 			int resx = reader.GetKeyInt("resolutionx");

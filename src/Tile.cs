@@ -33,7 +33,7 @@ namespace spacechatclient
 			tileState = state;
 			// Each wall tile loads its own texture from disk whenever this is called.
 			if (state == TileState.wall) {
-				rectShape.Texture = new Texture (@"base\textures\wall.png");
+				rectShape.Texture = new Texture (@"base/textures/wall.png");
 			}
 		}
 		public void Draw(){
