@@ -17,10 +17,8 @@ namespace spacechatclient
 			visualPosition -= Globals.TILEOFFSET;
 			visualPosition.X += Globals.TILESIZE / 2;
 			visualPosition.Y += Globals.TILESIZE / 2;
-			// The int cast rounds toward zero, so points just left of or above the first tile also
-			// give index 0.
-			int indexX = (int)(visualPosition.X / Globals.TILESIZE);
-			int indexY = (int)(visualPosition.Y / Globals.TILESIZE);
+			int indexX = (int)Math.Floor (visualPosition.X / Globals.TILESIZE);
+			int indexY = (int)Math.Floor (visualPosition.Y / Globals.TILESIZE);
 			return new Vector2i (indexX, indexY);
 		}
 		/// <summary>
