@@ -361,16 +361,11 @@ namespace spacechatclient
 			return Joystick.IsConnected ((uint)index);
 		}
 		/// <summary>
-		/// Maps joystick1 to slot 0 and every other value, including mouse, to slot 1.
+		/// Maps joystickN to slot N-1.
 		/// </summary>
 		static int GetJoyIndex(ControlType joyIndex){
 			//control type mouse is 0, joystick1 is 1 so we lose an index when referring to joystick indices
-			switch (joyIndex) {
-			case ControlType.joystick1:
-				return 0;
-			default:
-				return 1;
-			}
+			return (int)joyIndex - 1;
 		}
 		static void UpdateTextEvent(object sender, TextEventArgs e)
 		{
@@ -426,6 +421,11 @@ namespace spacechatclient
 				lastMousePosX [i] = mousePosX [i];
 				lastMousePosY [i] = mousePosY [i];
 			}
+			// The mouse's slot is read from the window once the previous position is saved.
+			Vector2i mousePos = Mouse.GetPosition (Globals.app);
+			mouseDelta [0] = new Vector2i (mousePos.X - lastMousePosX [0], mousePos.Y - lastMousePosY [0]);
+			mousePosX [0] = mousePos.X;
+			mousePosY [0] = mousePos.Y;
 
 			for (int i = 0; i < (int)Enum.GetValues(typeof(mouseButtons)).Length; i++) {
 				lastMouseButtonState [i] = mouseButtonState [i];

@@ -33,6 +33,7 @@ namespace spacechatclient
 			Globals.app = new RenderWindow(videoMode, "SpaceChat", Styles.Default, new ContextSettings() { DepthBits = 32 });
 			Globals.app.SetFramerateLimit(60);
 			Globals.app.Closed += new EventHandler(OnClosed);
+			Globals.app.KeyPressed += new EventHandler<KeyEventArgs>(OnKeyPressed);
 			Globals.app.Position = new Vector2i(0,0);
 
 			InputManager.Initialize(Globals.app);
