@@ -9,7 +9,7 @@ namespace spacechatclient
 
 		/// <summary>
 		/// Inverse of Tile.SetIndex: half a tile is added because tile positions are centres. With
-		/// size 40 and offset 100, (125, 100) gives tile (0, 0) and (121, 100) gives (1, 0) after
+		/// size 40 and offset 100, (115, 100) gives tile (0, 0) and (121, 100) gives (1, 0) after
 		/// rounding.
 		/// </summary>
 		public static Vector2i GetTileAt(Vector2f position){

@@ -22,7 +22,7 @@ namespace spacechatclient
 			jsonreader reader = new jsonreader ();
 			reader.LoadFile (@"base/config.json");
 			string url = reader.GetKeyString ("url");
-			// The server address comes from the url key in base\config.json; a missing or badly
+			// The server address comes from the url key in base/config.json; a missing or badly
 			// formed value fails here.
 			Manager manager = new Manager (new Uri (url));
 
