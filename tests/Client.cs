@@ -28,13 +28,20 @@ namespace spacechatclient.Tests
 
 		static Probe probe;
 
+		// The socket library blocks pool threads, so the clients that the tests start one after
+		// another would otherwise wait seconds for threads.
+		static Client ()
+		{
+			ThreadPool.SetMinThreads (64, 64);
+		}
+
 		/// <summary>
 		/// One program at a time, as when run: the last start's window and server socket close.
 		/// </summary>
 		public static void Start ()
 		{
 			if (Globals.shipScreen != null) {
-				Field<Quobject.SocketIoClientDotNet.Client.Socket> (Field<NetworkManager> (Globals.shipScreen, "networkManager"), "mapSocket").Close ();
+				Field<Quobject.SocketIoClientDotNet.Client.Socket> (Field<NetworkManager> (Globals.shipScreen, "networkManager"), "mapSocket").Io ().Close ();
 				Globals.app.Close ();
 			}
 			Globals.screenManager = new ScreenManager ();
@@ -115,6 +122,7 @@ namespace spacechatclient.Tests
 			jsonreader reader = new jsonreader ();
 			reader.LoadFile ("base/config.json");
 			Port = new Uri (reader.GetKeyString ("url")).Port;
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Dispose ();
 			for (int i = 0; i < 100; i++) {
 				try {
 					new TcpClient ("127.0.0.1", Port).Dispose ();
@@ -132,6 +140,9 @@ namespace spacechatclient.Tests
 
 		public void Dispose ()
 		{
+			if (node.HasExited) {
+				return;
+			}
 			node.Kill ();
 			node.WaitForExit ();
 		}
