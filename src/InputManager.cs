@@ -377,7 +377,7 @@ namespace spacechatclient
 					return;
 				}
 			}
-			textInput = e.Unicode;
+			textInput += e.Unicode;
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace spacechatclient
 		}
 
 		public void SendMessage(string message){
-			mapSocket.Emit ("remove all players");
+			mapSocket.Emit (message);
 		}
 		public void Update(int elapsedTime, ShipScreen shipscreen){
 			timer += elapsedTime;

@@ -91,13 +91,13 @@ namespace spacechatclient
 
             Vector2f finalPos = position;
 
-            // Each axis is tested alone so a blocked move on one axis still lets the player slide
-            // along the wall on the other.
+            // Each axis is tested in turn, y at the x already taken, so a blocked move on one axis
+            // still lets the player slide along the wall on the other.
             if (!IsBlocking(nextPos.X, position.Y))
             {
                 finalPos.X = nextPos.X;
             }
-            if (!IsBlocking(position.X, nextPos.Y))
+            if (!IsBlocking(finalPos.X, nextPos.Y))
             {
                 finalPos.Y = nextPos.Y;
             }

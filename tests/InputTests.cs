@@ -51,10 +51,10 @@ namespace spacechatclient.Tests
 		}
 
 		[Fact]
-		public void TypedTextRefusesAnInvalidFileNameCharacter ()
+		public void TypedTextKeepsEveryCharacterOfAFrameAndRefusesAnInvalidFileNameCharacter ()
 		{
-			Client.Xdotool ("type --delay 0 a/");
-			Assert.Equal ("a", Client.Frame (() => InputManager.TextInput));
+			Client.Xdotool ("type --delay 0 ab/");
+			Assert.Equal ("ab", Client.Frame (() => InputManager.TextInput));
 		}
 
 		[Fact]

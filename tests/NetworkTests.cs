@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using SFML.System;
 using Xunit;
 
@@ -49,6 +50,12 @@ namespace spacechatclient.Tests
 		{
 			server.AddPlayer ("alice");
 			Client.RunUntil (() => Client.Players.Count == 1);
+
+			// Another message is sent as it is, and removes no one.
+			Client.Field<NetworkManager> (Globals.shipScreen, "networkManager").SendMessage ("chat");
+			Thread.Sleep (300);
+			server.AddPlayer ("bob");
+			Client.RunUntil (() => Client.CountText == "players: 2");
 
 			Client.Xdotool ("keydown c");
 			Client.Frame ();
