@@ -10,7 +10,6 @@ namespace spacechatclient
     public enum ButtonAction
     {
         button0,
-        none = button0,
         button1
     }
 }

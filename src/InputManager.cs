@@ -292,17 +292,17 @@ namespace spacechatclient
 		}
 
 		/// <summary>
-		/// The mouse answers only for none and button1, both as a left click; joysticks map none to
-		/// button 0 and button1 to button 1. Other actions return false.
+		/// The mouse answers only for button0 and button1, both as a left click; joysticks map button0
+		/// to button 0 and button1 to button 1. Other actions return false.
 		/// </summary>
 		public static bool GetActionButton(ControlType controltype, ButtonAction buttonaction)
 		{
 			if (controltype == ControlType.mouse) {
-				if (buttonaction == ButtonAction.none || buttonaction == ButtonAction.button1) {
+				if (buttonaction == ButtonAction.button0 || buttonaction == ButtonAction.button1) {
 					return MouseLeftClick;
 				}
 			} else {
-				if (buttonaction == ButtonAction.none) {
+				if (buttonaction == ButtonAction.button0) {
 					// ControlType minus one gives the joystick slot, because the mouse takes value
 					// 0.
 					return (JoyButtonPressed ((int)controltype - 1, 0));
