@@ -278,7 +278,8 @@ namespace spacechatclient
 			tempArray.Add (new Keyboard.Key[] { Keyboard.Key.Num8, Keyboard.Key.Numpad8 });
 			tempArray.Add (new Keyboard.Key[] { Keyboard.Key.Num9, Keyboard.Key.Numpad9 });
 
-			// Copied into a jagged array once here, then searched by GetKeyInt for each key query.
+			// Copied into a jagged array once here, then searched by GetEquivalentKeys for each key
+			// query.
 			equivalents = new Keyboard.Key[tempArray.Count][];
 			for (int i = 0; i < equivalents.Length; i++) {
 				equivalents [i] = tempArray [i];
@@ -345,11 +346,11 @@ namespace spacechatclient
 			}
 			return false;
 		}
-		public static bool GetJoyButtonHeld(ControlType joyIndex, int iKey){
-			return joyButtonState [GetJoyIndex (joyIndex)] [iKey];
+		public static bool GetJoyButtonHeld(ControlType controltype, int iKey){
+			return joyButtonState [GetJoyIndex (controltype)] [iKey];
 		}
-		public static Vector2f GetJoyPosition(ControlType joyIndex){
-			return new Vector2f (joyAxisStateX [GetJoyIndex (joyIndex)], joyAxisStateY [GetJoyIndex (joyIndex)]);
+		public static Vector2f GetJoyPosition(ControlType controltype){
+			return new Vector2f (joyAxisStateX [GetJoyIndex (controltype)], joyAxisStateY [GetJoyIndex (controltype)]);
 		}
 		public static Vector2f GetJoyPositionByIndex(int index){
 			return new Vector2f (joyAxisStateX [index], joyAxisStateY[index]);
@@ -363,9 +364,9 @@ namespace spacechatclient
 		/// <summary>
 		/// Maps joystickN to slot N-1.
 		/// </summary>
-		static int GetJoyIndex(ControlType joyIndex){
+		static int GetJoyIndex(ControlType controltype){
 			//control type mouse is 0, joystick1 is 1 so we lose an index when referring to joystick indices
-			return (int)joyIndex - 1;
+			return (int)controltype - 1;
 		}
 		static void UpdateTextEvent(object sender, TextEventArgs e)
 		{
@@ -522,9 +523,9 @@ namespace spacechatclient
 		/// <param name="key">Key to check</param>
 		public static bool PressKey(Keyboard.Key key)
 		{
-			Keyboard.Key[] tempKey=GetKeyInt (key);
-			for (int i = 0; i < tempKey.Length; i++) {
-				if (KeyPressed ((int)tempKey [i])) {
+			Keyboard.Key[] keys=GetEquivalentKeys (key);
+			for (int i = 0; i < keys.Length; i++) {
+				if (KeyPressed ((int)keys [i])) {
 					return true;
 				}
 			}
@@ -539,9 +540,9 @@ namespace spacechatclient
 		/// <param name="key">Key to check</param>
 		public static bool HoldKey(Keyboard.Key key)
 		{
-			Keyboard.Key[] tempKey=GetKeyInt (key);
-			for (int i = 0; i < tempKey.Length; i++) {
-				if (keyboardState [(int)tempKey [i]]) {
+			Keyboard.Key[] keys=GetEquivalentKeys (key);
+			for (int i = 0; i < keys.Length; i++) {
+				if (keyboardState [(int)keys [i]]) {
 					return true;
 				}
 			}
@@ -552,7 +553,7 @@ namespace spacechatclient
 		/// <summary>
 		/// Returns the key's equivalence group, or an array holding only the key if it has none.
 		/// </summary>
-		static Keyboard.Key[] GetKeyInt(Keyboard.Key key){
+		static Keyboard.Key[] GetEquivalentKeys(Keyboard.Key key){
 			for (int i = 0; i < equivalents.Length; i++) {
 				for (int j = 0; j < equivalents [i].Length; j++) {
 					if (equivalents [i][j] == key) {
