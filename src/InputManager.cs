@@ -154,15 +154,15 @@ namespace spacechatclient
 		/// <summary>
 		/// Mouse getters read slot 0, the mouse's slot in the per-controller arrays.
 		/// </summary>
-		public static int MousePosX{get { return mousePosX [(int)0]; }}
-		public static int MousePosY{get { return mousePosY [(int)0]; }}
-		public static Vector2i MouseDelta{get { return mouseDelta [(int)0]; }}
+		public static int MousePosX{get { return mousePosX [0]; }}
+		public static int MousePosY{get { return mousePosY [0]; }}
+		public static Vector2i MouseDelta{get { return mouseDelta [0]; }}
 
 		public static bool MouseHasMoved
 		{
 			get
 			{
-				return lastMousePosX [(int)0] != mousePosX [(int)0] || lastMousePosY [(int)0] != mousePosY [(int)0];
+				return lastMousePosX [0] != mousePosX [0] || lastMousePosY [0] != mousePosY [0];
 			}
 		}
 
@@ -332,7 +332,7 @@ namespace spacechatclient
 				if (Math.Abs (e.Position) <= JOYSTICKDEADZONE) {
 					joyAxisStateY [e.JoystickId] = 0;
 				} else {
-					joyAxisStateY [e.JoystickId] = (float)e.Position;
+					joyAxisStateY [e.JoystickId] = e.Position;
 				}
 			}
 		}
@@ -428,7 +428,7 @@ namespace spacechatclient
 			mousePosX [0] = mousePos.X;
 			mousePosY [0] = mousePos.Y;
 
-			for (int i = 0; i < (int)Enum.GetValues(typeof(mouseButtons)).Length; i++) {
+			for (int i = 0; i < Enum.GetValues(typeof(mouseButtons)).Length; i++) {
 				lastMouseButtonState [i] = mouseButtonState [i];
 			}
 			for (int i = 0; i < MAXKEYBOARDKEYS; i++) {
@@ -452,7 +452,7 @@ namespace spacechatclient
 					keyboardState [i] = false;
 				}
 			}
-			for (int i = 0; i < (int)Enum.GetValues(typeof(mouseButtons)).Length; i++)
+			for (int i = 0; i < Enum.GetValues(typeof(mouseButtons)).Length; i++)
 			{
 				if (SFML.Window.Mouse.IsButtonPressed (( SFML.Window.Mouse.Button)i)){
 					mouseButtonState [i] = true;

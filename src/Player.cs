@@ -85,9 +85,7 @@ namespace spacechatclient
         {
             Vector2f nextPos = position;
             // Speed scales with elapsed time; input 1 over 16 ms moves 1.6 pixels.
-            nextPos += velocity * (float)elapsedTime * SPEED_FACTOR;
-
-            Vector2i cTile = Helpers.GetTileAt(position);
+            nextPos += velocity * elapsedTime * SPEED_FACTOR;
 
             Vector2f finalPos = position;
 
@@ -125,7 +123,7 @@ namespace spacechatclient
         {
             // Spin follows elapsed time, 0.05 degrees per ms, so the speed does not depend on
             // frame rate.
-            circle.Rotation += 1 * (float)elapsedTime * 0.05f;
+            circle.Rotation += elapsedTime * 0.05f;
             Globals.app.Draw(circle);
 
             Globals.app.Draw(nameBox);

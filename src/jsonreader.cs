@@ -55,7 +55,7 @@ namespace spacechatclient
 
             // Expects an object with a "players" array; if that key is absent, Count() fails
             // before the screen is touched.
-            JObject joResponse = JObject.Parse(_text.ToString());
+            JObject joResponse = JObject.Parse(_text);
 
             int count = joResponse["players"].Count();
             // The count goes to the screen even when zero, but an empty list skips UpdatePlayers,
