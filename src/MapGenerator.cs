@@ -16,7 +16,7 @@ namespace spacechatclient
 		{
 			// Rows are lines of the file and columns are characters; tiles are indexed [column,
 			// row].
-			string[] mapStrings = GetMapStrings (@"base//map.txt");
+			string[] mapStrings = GetMapStrings (@"base/map.txt");
 
 			Vector2i mapSize = GetMapSize (mapStrings);
 

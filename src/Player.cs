@@ -60,7 +60,7 @@ namespace spacechatclient
             nameText.DisplayedString = _name.ToUpper();
             nameText.Origin = Helpers.GetAlignment(Helpers.TextAlign.leftCenter, nameText);
             nameText.Color = SFML.Graphics.Color.White;
-            nameBox = new RectangleShape(new Vector2f(nameText.GetGlobalBounds().Width + 6, nameText.GetGlobalBounds().Height + 6));
+            nameBox = new RectangleShape(new Vector2f(nameText.GetGlobalBounds().Width + NAMEBOXPADDING, nameText.GetGlobalBounds().Height + NAMEBOXPADDING));
             nameBox.FillColor = new SFML.Graphics.Color(0, 0, 0, 64);
             nameBox.Origin = new Vector2f(0, nameBox.Size.Y / 2);
         }
@@ -78,7 +78,7 @@ namespace spacechatclient
             circle.Position = position;
 
             nameText.Position = position + new Vector2f(18, 0);
-            nameBox.Position = position + new Vector2f(16, 0);
+            nameBox.Position = position + new Vector2f(NAMEBOX_DISTANCE, 0);
         }
 
         void HandleMovement(int elapsedTime)
