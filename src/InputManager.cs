@@ -304,11 +304,9 @@ namespace spacechatclient
 				}
 			} else {
 				if (buttonaction == ButtonAction.button0) {
-					// ControlType minus one gives the joystick slot, because the mouse takes value
-					// 0.
-					return (JoyButtonPressed ((int)controltype - 1, 0));
+					return (JoyButtonPressed (GetJoyIndex (controltype), 0));
 				} else if (buttonaction == ButtonAction.button1) {
-					return (JoyButtonPressed ((int)controltype - 1, 1));
+					return (JoyButtonPressed (GetJoyIndex (controltype), 1));
 				}
 			}
 		
